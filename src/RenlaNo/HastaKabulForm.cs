@@ -1,8 +1,5 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraTab;
-using DevExpress.XtraTab.ViewInfo;
 using System;
 using System.Windows.Forms;
 using System.Drawing.Imaging;

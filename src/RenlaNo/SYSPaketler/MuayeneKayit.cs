@@ -1,4 +1,3 @@
-using Microsoft.Web.Services3.Security.X509;
 using System;
 using System.IO;
 using System.Collections.Generic;

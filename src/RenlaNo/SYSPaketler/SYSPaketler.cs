@@ -4,8 +4,6 @@ using System.Xml;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using SmsApi;
-using EdocLib;
 using System.Runtime;
 using System.Xml.Schema;
 using System.Runtime.InteropServices;
