@@ -7,6 +7,7 @@ using RenlaNo.hizmetKayitIslemleri;
 using System.Xml.Serialization;
 using System.IO;
 using System.Data;
+using RenlaNo.Properties;
 
 namespace RenlaNo
 {
@@ -169,7 +170,7 @@ namespace RenlaNo
         public string TakipAl()
         {
             string TakipAlmaKodu;
-            HastaKabulIslemleriServiceWse MedulaServisHastaKabul = servis.MedulaServisHastaKabul("Url","MedulaKullanici","MedulaSifre");
+            HastaKabulIslemleriServiceWse MedulaServisHastaKabul = servis.MedulaServisHastaKabul(Settings.Default.RenlaNo_HastaKabul_HastaKabulIslemleriService, Settings.Default.MedulaKullanici, Settings.Default.MedulaSifre);
             hastaKabulToXML();
             ProvizyonCvp = MedulaServisHastaKabul.hastaKabul(ProvizyonGiris);
 
@@ -195,7 +196,7 @@ namespace RenlaNo
         public string TakipSil()
         {
             string TakipSilKodu;
-            HastaKabulIslemleriServiceWse MedulaServisHastaKabul = servis.MedulaServisHastaKabul("Url", "MedulaKullanici", "MedulaSifre");
+            HastaKabulIslemleriServiceWse MedulaServisHastaKabul = servis.MedulaServisHastaKabul(Settings.Default.RenlaNo_HastaKabul_HastaKabulIslemleriService, Settings.Default.MedulaKullanici, Settings.Default.MedulaSifre);
             TakipSilCvp = MedulaServisHastaKabul.hastaKabulIptal(TakipSilGrs);
 
             if (TakipSilCvp.sonucKodu == "0000")
@@ -219,7 +220,7 @@ namespace RenlaNo
         public Boolean KimlikDogrula(string KullaniciAdi, string sifre, string tc, string tarih, Int32 tesis)
         {
             string sonuc = "";
-            RenlaNo.yardimciIslemler.YardimciIslemlerServiceWse MedulaServisYardimciIslem = servis.MedulaServisYardimciIslem("Url", KullaniciAdi, sifre);
+            RenlaNo.yardimciIslemler.YardimciIslemlerServiceWse MedulaServisYardimciIslem = servis.MedulaServisYardimciIslem(Settings.Default.RenlaNo_yardimciIslemler_YardimciIslemlerService, KullaniciAdi, sifre);
             RenlaNo.yardimciIslemler.damarIziDogrulamaSorguGirisDVO cmd = new RenlaNo.yardimciIslemler.damarIziDogrulamaSorguGirisDVO();
             cmd.islemTarihi = tarih;
             cmd.saglikTesisKodu = tesis;
@@ -249,7 +250,7 @@ namespace RenlaNo
         public string TakipOku()
         {
             string TakipOkuKodu="";
-            HastaKabulIslemleriServiceWse MedulaServisHastaKabul = servis.MedulaServisHastaKabul("Url", "MedulaKullanici", "MedulaSifre");
+            HastaKabulIslemleriServiceWse MedulaServisHastaKabul = servis.MedulaServisHastaKabul(Settings.Default.RenlaNo_HastaKabul_HastaKabulIslemleriService, Settings.Default.MedulaKullanici, Settings.Default.MedulaSifre);
             KabulForm = new HastaKabulForm();
 
             KabulForm.textBox1.Text = TakipOkuGrs.takipNo;
@@ -274,14 +275,14 @@ namespace RenlaNo
             return TakipOkuKodu;
         }
         /// <summary>
-        /// Returns 0 if the last request sent got code 0000, otherwise 1. Every request goes
+        /// Returns 0 if every request sent got code 0000, otherwise 1. Every request goes
         /// through the one client disposed at the end.
         /// </summary>
         public int HizmetGonder()
         {
-            int hataVarmi;
+            int hataVarmi = 0;
 
-            HizmetKayitIslemleriServiceServiceWse MedulaServisHizmetKayit = servis.MedulaServisHizmetKayit("Url", "MedulaKullanici", "MedulaSifre");
+            HizmetKayitIslemleriServiceServiceWse MedulaServisHizmetKayit = servis.MedulaServisHizmetKayit(Settings.Default.RenlaNo_hizmetKayitIslemleri_HizmetKayitIslemleriServiceService, Settings.Default.MedulaKullanici, Settings.Default.MedulaSifre);
             hizmetKayitDoldur();
             // At most 20 entries in all go in a single request. For example, 12 digerIslem + 5
             // tahlil + 3 malzeme = 20 is sent at once, while 21 takes the split path below.
@@ -314,7 +315,6 @@ namespace RenlaNo
                 {
                     hizmetKayitSonucYaz();
                     File.WriteAllText("C:\\DorvinixV3\\HizmetKayitTani_DigerCvp.txt", HizmetCvp.sonucKodu);
-                    hataVarmi = 0;
                 }
                 else
                 {
@@ -324,11 +324,12 @@ namespace RenlaNo
 
 
                 // The previous step cleared lists on Hizmetler, so it is rebuilt from the database
-                // before each further request. The rebuilt digerIslem list goes along with this
-                // request.
+                // before each further request, and the lists already sent are cleared again.
                 hizmetKayitDoldur();
                 if (Hizmetler.malzemeBilgileri.Length > 0)
                 {
+                    Hizmetler.digerIslemBilgileri = null;
+                    Hizmetler.tanilar = null;
                     Hizmetler.tahlilBilgileri = null;
                     hizmetKayitToXML("HizmetKayitMalzeme");
                     HizmetCvp = MedulaServisHizmetKayit.hizmetKayit(Hizmetler);
@@ -336,7 +337,6 @@ namespace RenlaNo
                     {
                         hizmetKayitSonucYaz();
                         File.WriteAllText("C:\\DorvinixV3\\HizmetKayitMalzemeCvp.txt", HizmetCvp.sonucKodu);
-                        hataVarmi = 0;
                     }
                     else
                     {
@@ -347,14 +347,18 @@ namespace RenlaNo
 
 
                 hizmetKayitDoldur();
-                if (Hizmetler.tahlilBilgileri.Length > 20)
+                int tahlilSayisi = Hizmetler.tahlilBilgileri.Length;
+                if (tahlilSayisi > 0)
                 { 
                     RenlaNo.hizmetKayitIslemleri.tahlilBilgisiDVO[] tahlil = new RenlaNo.hizmetKayitIslemleri.tahlilBilgisiDVO[Hizmetler.tahlilBilgileri.Length];
                     tahlil = Hizmetler.tahlilBilgileri;
                     // Array.Resize copies the first 20 entries into a new array and leaves the
                     // rebuilt list as it was. With 27 tahlil entries, entries 0 to 19 are sent
                     // here.
-                    Array.Resize(ref tahlil, 20);
+                    Array.Resize(ref tahlil, Math.Min(tahlilSayisi, 20));
+                    Hizmetler.digerIslemBilgileri = null;
+                    Hizmetler.malzemeBilgileri = null;
+                    Hizmetler.tanilar = null;
                     Hizmetler.tahlilBilgileri = tahlil;
                     hizmetKayitToXML("HizmetKayitTahlil1");
                     HizmetCvp = MedulaServisHizmetKayit.hizmetKayit(Hizmetler);
@@ -362,26 +366,33 @@ namespace RenlaNo
                     {
                         hizmetKayitSonucYaz();
                         File.WriteAllText("C:\\DorvinixV3\\HizmetKayitTahlil1Cvp.txt", HizmetCvp.sonucKodu);
-                        hataVarmi = 0;
                     }
                     else
                     {
                         hataVarmi = 1;
                         File.WriteAllText("C:\\DorvinixV3\\HizmetKayitTahlil1Cvp.txt", HizmetCvp.sonucMesaji);
                     }
-                    hizmetKayitDoldur();
-                    hizmetKayitToXML("HizmetKayitTahlil2");
-                    HizmetCvp = MedulaServisHizmetKayit.hizmetKayit(Hizmetler);
-                    if (HizmetCvp.sonucKodu == "0000")
+                    if (tahlilSayisi > 20)
                     {
-                        hizmetKayitSonucYaz();
-                        File.WriteAllText("C:\\DorvinixV3\\HizmetKayitTahlil2Cvp.txt", HizmetCvp.sonucKodu);
-                        hataVarmi = 0;
-                    }
-                    else
-                    {
-                        hataVarmi = 1;
-                        File.WriteAllText("C:\\DorvinixV3\\HizmetKayitTahlil2Cvp.txt", HizmetCvp.sonucMesaji);
+                        hizmetKayitDoldur();
+                        tahlil = new RenlaNo.hizmetKayitIslemleri.tahlilBilgisiDVO[tahlilSayisi - 20];
+                        Array.Copy(Hizmetler.tahlilBilgileri, 20, tahlil, 0, tahlil.Length);
+                        Hizmetler.digerIslemBilgileri = null;
+                        Hizmetler.malzemeBilgileri = null;
+                        Hizmetler.tanilar = null;
+                        Hizmetler.tahlilBilgileri = tahlil;
+                        hizmetKayitToXML("HizmetKayitTahlil2");
+                        HizmetCvp = MedulaServisHizmetKayit.hizmetKayit(Hizmetler);
+                        if (HizmetCvp.sonucKodu == "0000")
+                        {
+                            hizmetKayitSonucYaz();
+                            File.WriteAllText("C:\\DorvinixV3\\HizmetKayitTahlil2Cvp.txt", HizmetCvp.sonucKodu);
+                        }
+                        else
+                        {
+                            hataVarmi = 1;
+                            File.WriteAllText("C:\\DorvinixV3\\HizmetKayitTahlil2Cvp.txt", HizmetCvp.sonucMesaji);
+                        }
                     }
                 }
 
@@ -412,19 +423,19 @@ namespace RenlaNo
                 string refNo = dvo.hizmetSunucuRefNo.Remove(1, 1).ToString().Replace("'", "''");
                 if (dvo.hizmetSunucuRefNo[1].ToString() == "L")
                 {
-                    sqlsave.QuerySelect("update hareketler set islemSiraNo = '" + siraNo + "' where SIRANO = '" + refNo + "' select @rowcount");
+                    sqlsave.QuerySelect("update hareketler set islemSiraNo = '" + siraNo + "' where SIRANO = '" + refNo + "' select @@rowcount");
                 }
                 else if (dvo.hizmetSunucuRefNo[1].ToString() == "T")
                 {
-                    sqlsave.QuerySelect("update Anamnez_Icd set islemSiraNo = '" + siraNo + "' where ID = '" + refNo + "' select @rowcount");
+                    sqlsave.QuerySelect("update Anamnez_Icd set islemSiraNo = '" + siraNo + "' where ID = '" + refNo + "' select @@rowcount");
                 }
                 else if (dvo.hizmetSunucuRefNo[1].ToString() == "M")
                 {
-                    sqlsave.QuerySelect("update hareketlerIS set islemSiraNo = '" + siraNo + "' where SIRANO = '" + refNo + "' select @rowcount");
+                    sqlsave.QuerySelect("update hareketlerIS set islemSiraNo = '" + siraNo + "' where SIRANO = '" + refNo + "' select @@rowcount");
                 }
                 else
                 {
-                    sqlsave.QuerySelect("update gelisDetay set TalepSira = '" + siraNo + "' where SIRANO = '" + refNo + "' select @rowcount");
+                    sqlsave.QuerySelect("update gelisDetay set TalepSira = '" + siraNo + "' where SIRANO = '" + refNo + "' select @@rowcount");
                 }
             }
             sqlsave.dispose();
@@ -464,6 +475,7 @@ namespace RenlaNo
                 digerBilgileri[k++] = digerDVO;
             }
             hKayit.digerIslemBilgileri = digerBilgileri;
+            hKayit.takipNo = TakipNo;
 
 
             // With a session number, only the digerIslem list is built, and tahlilBilgileri keeps

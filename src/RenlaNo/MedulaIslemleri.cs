@@ -33,9 +33,9 @@ namespace RenlaNo
         public HastaKabulIslemleriServiceWse MedulaServisHastaKabul(string _url_, string _u_, string _p_)
         {
             HastaKabulIslemleriServiceWse serv1 = new HastaKabulIslemleriServiceWse();
-            serv1.Url = "https://saglikt.sgk.gov.tr/medula/hastane/hastaKabulIslemleriWS";
-            string user = "<medula-kullanici>";
-            string password = "<medula-sifre>";
+            serv1.Url = _url_;
+            string user = _u_;
+            string password = _p_;
             UsernameToken tokenn = new UsernameToken(user, password, PasswordOption.SendPlainText);
             serv1.RequestSoapContext.Security.Timestamp.TtlInSeconds = 1000000;
             serv1.RequestSoapContext.Security.Tokens.Add(tokenn);
@@ -45,7 +45,7 @@ namespace RenlaNo
         public HizmetKayitIslemleriServiceServiceWse MedulaServisHizmetKayit(string _url_, string _u_, string _p_)
         {
             HizmetKayitIslemleriServiceServiceWse serv1 = new HizmetKayitIslemleriServiceServiceWse();
-            serv1.Url = "https://medula.sgk.gov.tr/medula/hastane/hizmetKayitIslemleriWS";
+            serv1.Url = _url_;
             string user = _u_;
             string password = _p_;
             UsernameToken tokenn = new UsernameToken(user, password, PasswordOption.SendPlainText);
@@ -57,7 +57,7 @@ namespace RenlaNo
         public YardimciIslemlerServiceWse MedulaServisYardimciIslem(string _url_, string _u_, string _p_)
         {
             YardimciIslemlerServiceWse serv1 = new YardimciIslemlerServiceWse();
-            serv1.Url = "https://medula.sgk.gov.tr/medula/hastane/yardimciIslemlerWS";
+            serv1.Url = _url_;
             string user = _u_;
             string password = _p_;
             UsernameToken tokenn = new UsernameToken(user, password, PasswordOption.SendPlainText);

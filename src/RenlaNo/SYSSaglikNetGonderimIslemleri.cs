@@ -16,7 +16,7 @@ namespace RenlaNo
     [ComVisible(true)]
     public class SYSSaglikNetGonderimIslemleri
     {
-        public string Url = "https://sys.sagliknet.saglik.gov.tr/SYS/SYSWS.svc";
+        public string Url = RenlaNo.Properties.Settings.Default.RenlaNo_SYSOnlineWS_SYSWS;
         public string Kullanici;   
         public string Sifre;
 
@@ -353,7 +353,7 @@ namespace RenlaNo
             RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse fncSZnn = servis.SaglikNetYSClient("", "", "");
             MessageBox.Show("b");
 
-
+            SKRSsistemKod(skrskodu, tablo);
 
             sonuc = 1;
             sqlR.dispose();

@@ -20,12 +20,7 @@ namespace RenlaNo.SYSPaketler
 	[ComVisible(true)]
 	public class BulasiciHastalikBidirimKayit
 	{
-		/// <summary>
-		/// The single-space default passes the non-empty check in PaketOlustur, so this class
-		/// builds a message even if the caller never sets KURUM_ADI; the other two classes default
-		/// to "" and refuse.
-		/// </summary>
-		public string KURUM_ADI = " ";
+		public string KURUM_ADI = "";
 		public string KURUM_KODU = "";
 		public string VAKA_TIPI = "";
 		public string VAKA_TIPI_KODU = "";
