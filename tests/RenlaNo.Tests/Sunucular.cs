@@ -22,6 +22,7 @@ namespace RenlaNo.Tests
         public static readonly string Kok = KokuBul(AppDomain.CurrentDomain.BaseDirectory);
         private readonly Process sqlServer;
         private readonly Process servisler;
+        private readonly string veriKlasoru = Path.Combine(Path.GetTempPath(), "renlano-" + Guid.NewGuid().ToString("N"));
 
         public Sunucular()
         {
@@ -32,7 +33,6 @@ namespace RenlaNo.Tests
             SettingsBase varsayilan = (SettingsBase)typeof(SQLISLEM).Assembly.GetType("RenlaNo.Properties.Settings").GetProperty("Default").GetValue(null);
             foreach (XmlElement ayar in ayarlar.SelectNodes("//RenlaNo.Properties.Settings/setting"))
                 varsayilan[ayar.GetAttribute("name")] = ayar.InnerText;
-            string veriKlasoru = Path.Combine(Path.GetTempPath(), "renlano-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(veriKlasoru);
             sqlServer = Baslat("SqlServer.exe", "11433 \"" + veriKlasoru + "\""
                 + Betik("Hastane", "src/RenlaNo/Veritabani/Hastane.sql") + Betik("SKRS", "src/RenlaNo/Veritabani/SKRS.sql")
@@ -73,6 +73,7 @@ namespace RenlaNo.Tests
                 p.Kill();
                 p.WaitForExit();
             }
+            Directory.Delete(veriKlasoru, true);
         }
     }
 
