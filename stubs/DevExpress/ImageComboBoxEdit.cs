@@ -9,10 +9,7 @@ namespace DevExpress.XtraEditors
 {
     public enum FormBorderEffect
     {
-        Default,
-        None,
-        Shadow,
-        Glow
+        Shadow
     }
 
     public class ImageComboBoxEdit : ComboBox
