@@ -59,7 +59,7 @@ namespace RenlaNo
             }
 
 
-            string xmlMsg = System.IO.File.ReadAllText("C:\\DorvinixV3\\sysOnlineMesaj.xml");
+            string xmlMsg = msj == "" ? System.IO.File.ReadAllText("C:\\DorvinixV3\\sysOnlineMesaj.xml") : null;
 
             string gMsg;
             if (msj == "")

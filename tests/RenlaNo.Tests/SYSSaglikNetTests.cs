@@ -39,13 +39,14 @@ namespace RenlaNo.Tests
         [Fact]
         public void SendMesajMethod_OtomatikVeVerilenHesapla_UlasilamayincaEksiBir()
         {
-            File.WriteAllText("C:\\DorvinixV3\\sysOnlineMesaj.xml", HastaKayitPaketi());
+            File.Delete("C:\\DorvinixV3\\sysOnlineMesaj.xml");
             int otomatik, verilen, ulasilamayan;
             string otomatikMesaj, verilenMesaj, ulasilamayanMesaj;
 
-            SYSSaglikNetGonderimIslemleriClass.SendMesajMethod("", "HastaKayit", out otomatik, out otomatikMesaj, "", "", "", "Evet");
             SYSSaglikNetGonderimIslemleriClass.SendMesajMethod(HastaKayitPaketi(), "HastaKayit", out verilen, out verilenMesaj, "kullanici", "sifre", "", "Hayır");
             SYSSaglikNetGonderimIslemleriClass.SendMesajMethod(HastaKayitPaketi(), "HastaKayit", out ulasilamayan, out ulasilamayanMesaj, "kullanici", "sifre", "http://127.0.0.1:9/SYSWS.svc", "Hayır");
+            File.WriteAllText("C:\\DorvinixV3\\sysOnlineMesaj.xml", HastaKayitPaketi());
+            SYSSaglikNetGonderimIslemleriClass.SendMesajMethod("", "HastaKayit", out otomatik, out otomatikMesaj, "", "", "", "Evet");
 
             Assert.Equal(0, otomatik);
             Assert.StartsWith("S0000|", otomatikMesaj);
