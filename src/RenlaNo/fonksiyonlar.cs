@@ -59,11 +59,9 @@ namespace RenlaNo
             }
 
 
-            string xmlMsg = msj == "" ? System.IO.File.ReadAllText("C:\\DorvinixV3\\sysOnlineMesaj.xml") : null;
-
             string gMsg;
             if (msj == "")
-                gMsg = xmlMsg;
+                gMsg = System.IO.File.ReadAllText("C:\\DorvinixV3\\sysOnlineMesaj.xml");
             else
                 gMsg = msj;
 
