@@ -14,7 +14,7 @@ namespace RenlaNo
     /// <summary>
     /// Wraps one patient's exchanges with the insurance services. Each call creates its own service
     /// client and disposes it at the end. Request and response copies go to fixed files under
-    /// C:\DorvinixV3, which must already exist, and each call overwrites the previous copy.
+    /// C:\DorvinixV3, created when missing, and each call overwrites the previous copy.
     /// </summary>
     public class Medula
     {
@@ -151,6 +151,7 @@ namespace RenlaNo
         public void hizmetKayitToXML(string filename)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(hizmetKayitGirisDVO));
+            Directory.CreateDirectory("c:\\DorvinixV3");
             StreamWriter hizmetKayitGiris = new StreamWriter("c:\\DorvinixV3\\" + filename + ".xml");
             serializer.Serialize(hizmetKayitGiris, Hizmetler);
             hizmetKayitGiris.Close();
@@ -158,6 +159,7 @@ namespace RenlaNo
         public void hastaKabulToXML()
         {
             XmlSerializer serializer = new XmlSerializer(typeof(provizyonGirisDVO));
+            Directory.CreateDirectory("c:\\DorvinixV3");
             StreamWriter hKabul = new StreamWriter("c:\\DorvinixV3\\hastaKabul.xml");
             serializer.Serialize(hKabul, provizyonGiris);
             hKabul.Close();
@@ -198,6 +200,7 @@ namespace RenlaNo
             string TakipSilKodu;
             HastaKabulIslemleriServiceWse MedulaServisHastaKabul = servis.MedulaServisHastaKabul(Settings.Default.RenlaNo_HastaKabul_HastaKabulIslemleriService, Settings.Default.MedulaKullanici, Settings.Default.MedulaSifre);
             TakipSilCvp = MedulaServisHastaKabul.hastaKabulIptal(TakipSilGrs);
+            Directory.CreateDirectory("C:\\DorvinixV3");
 
             if (TakipSilCvp.sonucKodu == "0000")
             {
@@ -228,9 +231,11 @@ namespace RenlaNo
             RenlaNo.yardimciIslemler.damarIziDogrulamaSorguCevapDVO hKabulCvp = MedulaServisYardimciIslem.damarIziDogrulamaSorgu(cmd);
 
             XmlSerializer serializer = new XmlSerializer(typeof(RenlaNo.yardimciIslemler.damarIziDogrulamaSorguCevapDVO));
+            Directory.CreateDirectory("c:\\DorvinixV3");
             StreamWriter hizmetKayitGiris = new StreamWriter("c:\\DorvinixV3\\KimlikDogrulaCvp.xml");
             serializer.Serialize(hizmetKayitGiris, hKabulCvp);
             hizmetKayitGiris.Close();
+            MedulaServisYardimciIslem.Dispose();
 
             // && short-circuits, so the detail array is read only when the code is 0000.
             if (hKabulCvp.sonucKodu == "0000" && hKabulCvp.damarIziSorguDetay.Length>0)
@@ -261,6 +266,7 @@ namespace RenlaNo
             if (TakipOkuCvp.sonucKodu == "0000")
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(takipDVO));
+                Directory.CreateDirectory("c:\\DorvinixV3");
                 StreamWriter hizmetKayitGiris = new StreamWriter("c:\\DorvinixV3\\TakipOku.xml");
                 serializer.Serialize(hizmetKayitGiris, TakipOkuCvp);
                 hizmetKayitGiris.Close();

@@ -121,6 +121,10 @@ namespace RenlaNo
                 {
                     cvp = SonucKodu + "|" + SonucMesajı + "|" + SysTakipNo;
                 }
+                else
+                {
+                    cvp = SonucKodu + "|" + SonucMesajı + "|" + SysTakipNo;
+                }
 
 
             }
@@ -208,6 +212,7 @@ namespace RenlaNo
             RenlaNo.NabizHBYS.DoktorErisimCevap cevap = new RenlaNo.NabizHBYS.DoktorErisimCevap();
 
             XmlSerializer serializer = new XmlSerializer(typeof(RenlaNo.NabizHBYS.DoktorErisimTalep));
+            Directory.CreateDirectory(@"c:\DorvinixV3");
             StreamWriter writer = new StreamWriter(@"c:\DorvinixV3\SysOnlineENabiz.xml");
             serializer.Serialize(writer, Talep);
             writer.Close();
@@ -243,6 +248,7 @@ namespace RenlaNo
             XmlDocument doc_msg = new XmlDocument();
             doc_msg.LoadXml(msg);
             XmlSerializer serializer = new XmlSerializer(typeof(System.Xml.XmlDocument));
+            Directory.CreateDirectory(@"c:\DorvinixV3");
             StreamWriter writer = new StreamWriter(@"c:\DorvinixV3\SysOnlineSendMesaj.xml");
             serializer.Serialize(writer, doc_msg);
             writer.Close();
@@ -335,6 +341,13 @@ namespace RenlaNo
             String sql = "select * from sistemler where kodu = '" + (kodu == null ? null : kodu.Replace("'", "''")) + "'";
 
             DataTable dtSistem = sqlR.QuerySelectSKRS(sql);
+
+            if (dtSistem.Rows.Count == 0)
+            {
+                sonuc = -1;
+                sqlR.dispose();
+                return;
+            }
 
             DataRow drSistem = dtSistem.Rows[0];
 

@@ -65,6 +65,7 @@ namespace RenlaNo
             else
                 gMsg = msj;
 
+            System.IO.Directory.CreateDirectory("C:\\DorvinixV3");
             System.IO.File.WriteAllText("C:\\DorvinixV3\\" + MesajTipi +".xml",gMsg);
 
             try
@@ -107,6 +108,13 @@ namespace RenlaNo
             String sql = "select * from sistemler where kodu = '" + (kodu == null ? null : kodu.Replace("'", "''")) + "'";
              
             DataTable dtSistem = sqlR.QuerySelectSKRS(sql);
+
+            if (dtSistem.Rows.Count == 0)
+            {
+                sonuc = -1;
+                sqlR.dispose();
+                return;
+            }
 
             DataRow drSistem = dtSistem.Rows[0];
 
@@ -184,11 +192,13 @@ namespace RenlaNo
                 }
 
                 sonuc = 1;
+                fncK_.Dispose();
             }
             catch (Exception ex)
             {
                 
                 sonuc = -1;
+                System.IO.Directory.CreateDirectory("C:\\DorvinixV3");
                 System.IO.File.WriteAllText("C:\\DorvinixV3\\Cvp.txt", (ex.InnerException ?? ex).ToString());
                 
                 fncK_.Dispose();

@@ -67,11 +67,14 @@ namespace RenlaNo.Tests
         {
             int sonuc = 0;
             var metinler = MesajKutusu.Kapat(() => new SYSSaglikNetGonderimIslemleri().SKRSsistemKodGetir("784d0f4f-0603-4425-937f-1a3941fc3a1f", 1, out sonuc));
+            int bilinmeyen = 0;
+            new SYSSaglikNetGonderimIslemleri().SKRSsistemKodGetir("00000000-0000-0000-0000-000000000000", 1, out bilinmeyen);
 
             SQLISLEM sql = new SQLISLEM();
             DataTable tablo = sql.QuerySelectSKRS("select KODU, ADI, AKTIF from SKRS_CINSIYET");
             sql.dispose();
             Assert.Equal(1, sonuc);
+            Assert.Equal(-1, bilinmeyen);
             Assert.Equal("SKRS_CINSIYET", metinler[0]);
             Assert.Equal(new[] { "1|Erkek|1", "2|Kadın|1", "3|Belirsiz|0" },
                 tablo.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2]).ToArray());

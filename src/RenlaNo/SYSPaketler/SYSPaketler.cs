@@ -337,7 +337,8 @@ namespace RenlaNo.SYSPaketler
 			russia.LoadXml(result);
 			XmlSerializer xmlser = new XmlSerializer(typeof(XmlDocument));
 			// The file is overwritten on each call, so only the most recent notification stays on
-			// disk; a missing directory throws here after the XML is already built.
+			// disk; the directory is created when it is missing.
+			Directory.CreateDirectory(@"c:\DorvinixV3");
 			StreamWriter streamser = new StreamWriter(@"c:\DorvinixV3\SysOnlineBulasiciHastalikBildirimKayit.xml");
 			// The document goes through XmlSerializer rather than being written as the raw string,
 			// so the saved file's declaration and encoding can differ from the returned text.

@@ -96,6 +96,7 @@ namespace RenlaNo.SYSPaketler
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(vpkt);
             XmlSerializer serializer = new XmlSerializer(typeof(System.Xml.XmlDocument));
+            Directory.CreateDirectory(@"c:\DorvinixV3");
             StreamWriter writer = new StreamWriter(@"c:\DorvinixV3\SysOnlineVeriPaketiSilme.xml");
             serializer.Serialize(writer, doc);
             writer.Close();
