@@ -38,6 +38,7 @@ namespace RenlaNo.Tests
             Assert.Equal("102", doc.SelectSingleNode("/SYSMessage/messageType/@code").Value);
             Assert.Equal(2, doc.SelectNodes("//ISLEM_BILGISI").Count);
             Assert.Equal(2, doc.SelectNodes("//ISLEM_BILGISI[1]//ISLEM_PUAN_BILGISI").Count);
+            Assert.Equal("530010", doc.SelectSingleNode("//ISLEM_BILGISI[2]/GIRISIMSEL_ISLEM_KODU/@value").Value);
             Assert.StartsWith("S0000,", sonuc[1]);
         }
 

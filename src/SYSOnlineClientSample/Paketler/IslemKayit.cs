@@ -39,6 +39,7 @@ namespace SYSOnlineClientSample.Paketler
             public string KULLANICI_KIMLIK_NUMARASI { get; set; }
             public string CIHAZ_NUMARASI { get; set; }
             public string ISLEM_REFERANS_NUMARASI { get; set; }
+            public string GIRISIMSEL_ISLEM_KODU { get; set; }
             public string KLINIK_ADI { get; set; }
             public string KLINIK_KODU { get; set; }
             /// <summary>
@@ -176,7 +177,7 @@ namespace SYSOnlineClientSample.Paketler
                 xtw.WriteEndElement(); // ISLEM_REFERANS_NUMARASI
 
                 xtw.WriteStartElement("GIRISIMSEL_ISLEM_KODU");
-                xtw.WriteAttributeString("value", islem.ISLEM_REFERANS_NUMARASI);
+                xtw.WriteAttributeString("value", islem.GIRISIMSEL_ISLEM_KODU);
                 xtw.WriteEndElement(); // GIRISIMSEL_ISLEM_KODU
                 
                 // As in the admission message, the value attribute carries the clinic name and the
