@@ -222,23 +222,22 @@ namespace RenlaNo
         /// </summary>
         public Boolean KimlikDogrula(string KullaniciAdi, string sifre, string tc, string tarih, Int32 tesis)
         {
-            string sonuc = "";
             RenlaNo.yardimciIslemler.YardimciIslemlerServiceWse MedulaServisYardimciIslem = servis.MedulaServisYardimciIslem(Settings.Default.RenlaNo_yardimciIslemler_YardimciIslemlerService, KullaniciAdi, sifre);
-            RenlaNo.yardimciIslemler.damarIziDogrulamaSorguGirisDVO cmd = new RenlaNo.yardimciIslemler.damarIziDogrulamaSorguGirisDVO();
-            cmd.islemTarihi = tarih;
-            cmd.saglikTesisKodu = tesis;
-            cmd.tckNo = tc;
-            RenlaNo.yardimciIslemler.damarIziDogrulamaSorguCevapDVO hKabulCvp = MedulaServisYardimciIslem.damarIziDogrulamaSorgu(cmd);
+            RenlaNo.yardimciIslemler.damarIziDogrulamaSorguGirisDVO sorguGiris = new RenlaNo.yardimciIslemler.damarIziDogrulamaSorguGirisDVO();
+            sorguGiris.islemTarihi = tarih;
+            sorguGiris.saglikTesisKodu = tesis;
+            sorguGiris.tckNo = tc;
+            RenlaNo.yardimciIslemler.damarIziDogrulamaSorguCevapDVO sorguCvp = MedulaServisYardimciIslem.damarIziDogrulamaSorgu(sorguGiris);
 
             XmlSerializer serializer = new XmlSerializer(typeof(RenlaNo.yardimciIslemler.damarIziDogrulamaSorguCevapDVO));
             Directory.CreateDirectory("c:\\DorvinixV3");
-            StreamWriter hizmetKayitGiris = new StreamWriter("c:\\DorvinixV3\\KimlikDogrulaCvp.xml");
-            serializer.Serialize(hizmetKayitGiris, hKabulCvp);
-            hizmetKayitGiris.Close();
+            StreamWriter kimlikDogrulaCvp = new StreamWriter("c:\\DorvinixV3\\KimlikDogrulaCvp.xml");
+            serializer.Serialize(kimlikDogrulaCvp, sorguCvp);
+            kimlikDogrulaCvp.Close();
             MedulaServisYardimciIslem.Dispose();
 
             // && short-circuits, so the detail array is read only when the code is 0000.
-            if (hKabulCvp.sonucKodu == "0000" && hKabulCvp.damarIziSorguDetay.Length>0)
+            if (sorguCvp.sonucKodu == "0000" && sorguCvp.damarIziSorguDetay.Length>0)
             {
                 return true;
             }
@@ -267,9 +266,9 @@ namespace RenlaNo
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(takipDVO));
                 Directory.CreateDirectory("c:\\DorvinixV3");
-                StreamWriter hizmetKayitGiris = new StreamWriter("c:\\DorvinixV3\\TakipOku.xml");
-                serializer.Serialize(hizmetKayitGiris, TakipOkuCvp);
-                hizmetKayitGiris.Close();
+                StreamWriter takipOku = new StreamWriter("c:\\DorvinixV3\\TakipOku.xml");
+                serializer.Serialize(takipOku, TakipOkuCvp);
+                takipOku.Close();
                 TakipOkuKodu = TakipOkuCvp.sonucKodu;
             }
             else
@@ -356,8 +355,7 @@ namespace RenlaNo
                 int tahlilSayisi = Hizmetler.tahlilBilgileri.Length;
                 if (tahlilSayisi > 0)
                 { 
-                    RenlaNo.hizmetKayitIslemleri.tahlilBilgisiDVO[] tahlil = new RenlaNo.hizmetKayitIslemleri.tahlilBilgisiDVO[Hizmetler.tahlilBilgileri.Length];
-                    tahlil = Hizmetler.tahlilBilgileri;
+                    RenlaNo.hizmetKayitIslemleri.tahlilBilgisiDVO[] tahlil = Hizmetler.tahlilBilgileri;
                     // Array.Resize copies the first 20 entries into a new array and leaves the
                     // rebuilt list as it was. With 27 tahlil entries, entries 0 to 19 are sent
                     // here.
@@ -421,12 +419,12 @@ namespace RenlaNo
             SQLISLEM sqlsave = new SQLISLEM();
             foreach (RenlaNo.hizmetKayitIslemleri.kayitliIslemBilgisiDVO dvo in HizmetCvp.islemBilgileri)
             {
-                string siraNo = dvo.islemSiraNo.ToString().Replace("'", "''");
+                string siraNo = dvo.islemSiraNo.Replace("'", "''");
                 // The row key is the reference with its second character removed, so "7L1234"
                 // gives 71234. A reference shorter than two characters throws
                 // ArgumentOutOfRangeException. Quotes are doubled to fit inside SQL string
                 // literals.
-                string refNo = dvo.hizmetSunucuRefNo.Remove(1, 1).ToString().Replace("'", "''");
+                string refNo = dvo.hizmetSunucuRefNo.Remove(1, 1).Replace("'", "''");
                 if (dvo.hizmetSunucuRefNo[1].ToString() == "L")
                 {
                     sqlsave.QuerySelect("update hareketler set islemSiraNo = '" + siraNo + "' where SIRANO = '" + refNo + "' select @@rowcount");

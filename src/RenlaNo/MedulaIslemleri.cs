@@ -17,14 +17,12 @@ namespace RenlaNo
         {
             SaglikTesisiReceteIslemleriServiceWse serv1 = new SaglikTesisiReceteIslemleriServiceWse();
             serv1.Url = _url_;
-            string user = _u_;
-            string password = _p_;
             // SendPlainText puts the password itself in the token rather than a digest.
-            UsernameToken tokenn = new UsernameToken(user, password, PasswordOption.SendPlainText);
+            UsernameToken token = new UsernameToken(_u_, _p_, PasswordOption.SendPlainText);
             // The timestamp lifetime is 1,000,000 seconds, about 11.6 days, before the message
             // counts as expired.
             serv1.RequestSoapContext.Security.Timestamp.TtlInSeconds = 1000000;
-            serv1.RequestSoapContext.Security.Tokens.Add(tokenn);
+            serv1.RequestSoapContext.Security.Tokens.Add(token);
             // With mustUnderstand off, a receiver that does not process the security header need
             // not return a fault for it.
             serv1.RequestSoapContext.Security.MustUnderstand = false;
@@ -34,11 +32,9 @@ namespace RenlaNo
         {
             HastaKabulIslemleriServiceWse serv1 = new HastaKabulIslemleriServiceWse();
             serv1.Url = _url_;
-            string user = _u_;
-            string password = _p_;
-            UsernameToken tokenn = new UsernameToken(user, password, PasswordOption.SendPlainText);
+            UsernameToken token = new UsernameToken(_u_, _p_, PasswordOption.SendPlainText);
             serv1.RequestSoapContext.Security.Timestamp.TtlInSeconds = 1000000;
-            serv1.RequestSoapContext.Security.Tokens.Add(tokenn);
+            serv1.RequestSoapContext.Security.Tokens.Add(token);
             serv1.RequestSoapContext.Security.MustUnderstand = false;
             return serv1;
         }
@@ -46,11 +42,9 @@ namespace RenlaNo
         {
             HizmetKayitIslemleriServiceServiceWse serv1 = new HizmetKayitIslemleriServiceServiceWse();
             serv1.Url = _url_;
-            string user = _u_;
-            string password = _p_;
-            UsernameToken tokenn = new UsernameToken(user, password, PasswordOption.SendPlainText);
+            UsernameToken token = new UsernameToken(_u_, _p_, PasswordOption.SendPlainText);
             serv1.RequestSoapContext.Security.Timestamp.TtlInSeconds = 1000000;
-            serv1.RequestSoapContext.Security.Tokens.Add(tokenn);
+            serv1.RequestSoapContext.Security.Tokens.Add(token);
             serv1.RequestSoapContext.Security.MustUnderstand = false;
             return serv1;
         }
@@ -58,11 +52,9 @@ namespace RenlaNo
         {
             YardimciIslemlerServiceWse serv1 = new YardimciIslemlerServiceWse();
             serv1.Url = _url_;
-            string user = _u_;
-            string password = _p_;
-            UsernameToken tokenn = new UsernameToken(user, password, PasswordOption.SendPlainText);
+            UsernameToken token = new UsernameToken(_u_, _p_, PasswordOption.SendPlainText);
             serv1.RequestSoapContext.Security.Timestamp.TtlInSeconds = 1000000;
-            serv1.RequestSoapContext.Security.Tokens.Add(tokenn);
+            serv1.RequestSoapContext.Security.Tokens.Add(token);
             serv1.RequestSoapContext.Security.MustUnderstand = false;
             return serv1;
         }

@@ -55,9 +55,9 @@ namespace RenlaNo
                     password = sql._tesis_.saglikNetsifre;
                 sql.dispose();
             }
-            UsernameToken tokenn = new UsernameToken(user, password, PasswordOption.SendPlainText);
+            UsernameToken token = new UsernameToken(user, password, PasswordOption.SendPlainText);
             serv1.RequestSoapContext.Security.Timestamp.TtlInSeconds = 1000000;
-            serv1.RequestSoapContext.Security.Tokens.Add(tokenn);
+            serv1.RequestSoapContext.Security.Tokens.Add(token);
             serv1.RequestSoapContext.Security.MustUnderstand = false;
             istemciler.Add(serv1);
             return serv1;
