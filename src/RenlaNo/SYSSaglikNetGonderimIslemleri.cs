@@ -28,7 +28,7 @@ namespace RenlaNo
         private SQLISLEM sqlR = new SQLISLEM();
         private string values;
         private string col;
-        private string v;
+        private string kolonValue;
 
 
         public SYSSaglikNetGonderimIslemleri()
@@ -161,22 +161,22 @@ namespace RenlaNo
 
         public RenlaNo.SKRSSistemler.wsskrsSistemlerResponse SKRSSistemlerGetir()
         {
-            RenlaNo.SYSSaglikNetServis fncK_ = new RenlaNo.SYSSaglikNetServis("Evet");
+            RenlaNo.SYSSaglikNetServis saglikNetServis = new RenlaNo.SYSSaglikNetServis("Evet");
 
-            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse fncSZnn = fncK_.SaglikNetYSClient("", "KULLANICI_ADI_2", "SIFRE_2");
+            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse skrsServis = saglikNetServis.SaglikNetYSClient("", "KULLANICI_ADI_2", "SIFRE_2");
 
-            return fncSZnn.Sistemler();
+            return skrsServis.Sistemler();
 
         }
 
         public RenlaNo.SKRSSistemler.kodDegerleriResponse SistemKodlariGetir(String kod, DateTime t)
         {
 
-            RenlaNo.SYSSaglikNetServis fncK_ = new RenlaNo.SYSSaglikNetServis("Evet");
+            RenlaNo.SYSSaglikNetServis saglikNetServis = new RenlaNo.SYSSaglikNetServis("Evet");
 
-            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse fncSZnn = fncK_.SaglikNetYSClient("", "KULLANICI_ADI_2", "SIFRE_2");
+            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse skrsServis = saglikNetServis.SaglikNetYSClient("", "KULLANICI_ADI_2", "SIFRE_2");
 
-            return fncSZnn.SistemKodlariSayfaGetir(kod, t, true, 1, true, "1");
+            return skrsServis.SistemKodlariSayfaGetir(kod, t, true, 1, true, "1");
 
         }
 
@@ -191,9 +191,7 @@ namespace RenlaNo
             }
             catch (Exception e)
             {
-                string Msg1;
-                Msg1 = e.Message;
-                return Msg1;
+                return e.Message;
             }
 
             String Msg;
@@ -224,9 +222,7 @@ namespace RenlaNo
             }
             catch (Exception e)
             {
-                string Msg1;
-                Msg1 = e.Message;
-                return Msg1;
+                return e.Message;
             }
 
             String Msg;
@@ -242,32 +238,28 @@ namespace RenlaNo
 
         public String SendMesaj(String mesaj, String method)
         {
-            string msg = mesaj;
-            SYSSaglikNetServis fncK_ = new SYSSaglikNetServis("Evet");
+            SYSSaglikNetServis saglikNetServis = new SYSSaglikNetServis("Evet");
 
             XmlDocument doc_msg = new XmlDocument();
-            doc_msg.LoadXml(msg);
+            doc_msg.LoadXml(mesaj);
             XmlSerializer serializer = new XmlSerializer(typeof(System.Xml.XmlDocument));
             Directory.CreateDirectory(@"c:\DorvinixV3");
             StreamWriter writer = new StreamWriter(@"c:\DorvinixV3\SysOnlineSendMesaj.xml");
             serializer.Serialize(writer, doc_msg);
             writer.Close();
 
-            RenlaNo.SYSOnlineWS.SYSWSWse svds = fncK_.SYSSaglikNetClient(Url, Kullanici, Sifre);
-            string onlineMsg = svds.SYSSendMessage(msg);
+            RenlaNo.SYSOnlineWS.SYSWSWse sysServis = saglikNetServis.SYSSaglikNetClient(Url, Kullanici, Sifre);
+            string onlineMsg = sysServis.SYSSendMessage(mesaj);
 
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(onlineMsg);
-            XmlSerializer serializer_ = new XmlSerializer(typeof(System.Xml.XmlDocument));
             StreamWriter writer_ = new StreamWriter(@"c:\DorvinixV3\SysOnlineCvpMesaj.xml");
             serializer.Serialize(writer_, doc);
             writer_.Close();
 
-            svds.Dispose();
+            sysServis.Dispose();
 
-            String cvapString = cevapXML(onlineMsg, method);
-
-            return cvapString;
+            return cevapXML(onlineMsg, method);
         }
 
         private void SKRSsistemKod(string kod, String tablo)
@@ -277,20 +269,20 @@ namespace RenlaNo
             sqlR.QuerySelectSKRS(initsql);
 
             t = DateTime.Today;
-            RenlaNo.SYSSaglikNetGonderimIslemleri gndSZn = new RenlaNo.SYSSaglikNetGonderimIslemleri();
+            RenlaNo.SYSSaglikNetGonderimIslemleri gonderim = new RenlaNo.SYSSaglikNetGonderimIslemleri();
 
 
-            RenlaNo.SKRSSistemler.kodDegerleriResponse kds = gndSZn.SistemKodlariGetir(kod, t);
+            RenlaNo.SKRSSistemler.kodDegerleriResponse kds = gonderim.SistemKodlariGetir(kod, t);
 
-            foreach (RenlaNo.SKRSSistemler.kodDegeriKolonu[] sstmrKodlari in kds.kodDegerleri)
+            foreach (RenlaNo.SKRSSistemler.kodDegeriKolonu[] kodDegeriKolonlari in kds.kodDegerleri)
             {
                 values = "";
                 col = "";
 
-                foreach (RenlaNo.SKRSSistemler.kodDegeriKolonu ssstmKdg in sstmrKodlari)
+                foreach (RenlaNo.SKRSSistemler.kodDegeriKolonu kolon in kodDegeriKolonlari)
                 {
 
-                    String kolonAdi = ssstmKdg.kolonAdi.Replace("'", "");
+                    String kolonAdi = kolon.kolonAdi.Replace("'", "");
                     String crt = "if not EXISTS(SELECT c.name,o.name FROM syscolumns c JOIN sysobjects o ON o.id = c.id WHERE o.name = '"
                         + tablo + "' AND c.name = '" + kolonAdi + "') ALTER TABLE " + tablo + " ADD " + kolonAdi + " VARCHAR(MAX) select @@rowcount";
 
@@ -298,17 +290,17 @@ namespace RenlaNo
 
                     // Value RElated DATA KOLONU
 
-                    if (ssstmKdg.kolonIcerigi.Value != null)
+                    if (kolon.kolonIcerigi.Value != null)
                     {
-                        v = ssstmKdg.kolonIcerigi.Value.ToString().Replace("'", "");
+                        kolonValue = kolon.kolonIcerigi.Value.ToString().Replace("'", "");
                     }
                     else
                     {
-                        v = "";
+                        kolonValue = "";
                     }
 
                     col = col + "," + kolonAdi;
-                    values = values + "','" + v;
+                    values = values + "','" + kolonValue;
 
                 }
 
@@ -363,7 +355,7 @@ namespace RenlaNo
             t = DateTime.Today;
 
             MessageBox.Show("a");
-            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse fncSZnn = servis.SaglikNetYSClient("", "", "");
+            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse skrsServis = servis.SaglikNetYSClient("", "", "");
             MessageBox.Show("b");
 
             SKRSsistemKod(skrskodu, tablo);

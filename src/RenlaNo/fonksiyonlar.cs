@@ -43,19 +43,17 @@ namespace RenlaNo
             [System.Runtime.InteropServices.OptionalAttribute] [MarshalAs(UnmanagedType.LPWStr)] string HesapBilgisiOtomatik
          )
         {
-            string url_ = "https://sys.sagliknet.saglik.gov.tr/SYS/SYSWS.svc";
+            SYSSaglikNetServis saglikNetServis = new SYSSaglikNetServis(HesapBilgisiOtomatik);
 
-            SYSSaglikNetServis fncK_ = new SYSSaglikNetServis(HesapBilgisiOtomatik);
-
-            SYSOnlineWS.SYSWSWse svds;
+            SYSOnlineWS.SYSWSWse sysServis;
 
             if (HesapBilgisiOtomatik == "Evet")
             {
-                svds = fncK_.SYSSaglikNetClient("", "", "");
+                sysServis = saglikNetServis.SYSSaglikNetClient("", "", "");
             }
             else
             {
-                svds = fncK_.SYSSaglikNetClient(_url_, kullaniciAdi, sifre);
+                sysServis = saglikNetServis.SYSSaglikNetClient(_url_, kullaniciAdi, sifre);
             }
 
 
@@ -70,10 +68,10 @@ namespace RenlaNo
 
             try
             {
-                string mm = svds.SYSSendMessage(gMsg);
-                svds.Dispose();
+                string gelenMesaj = sysServis.SYSSendMessage(gMsg);
+                sysServis.Dispose();
 
-                string cvp = cevapXML(mm);
+                string cvp = cevapXML(gelenMesaj);
                 sonucMesaj = cvp;
 
                 System.IO.File.WriteAllText("C:\\DorvinixV3\\Cvp.txt", cvp);
@@ -91,7 +89,7 @@ namespace RenlaNo
                 sonucMesaj = ex.Message;
 
                 System.IO.File.WriteAllText("C:\\DorvinixV3\\Cvp.txt", ex.Message);
-                svds.Dispose();
+                sysServis.Dispose();
                 // mesaj gönderilemedi. 
             }
         }
@@ -129,25 +127,25 @@ namespace RenlaNo
 
             t = DateTime.Today;
 
-            RenlaNo.SYSSaglikNetServis fncK_ = new RenlaNo.SYSSaglikNetServis("Evet");
+            RenlaNo.SYSSaglikNetServis saglikNetServis = new RenlaNo.SYSSaglikNetServis("Evet");
 
-            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse fncSZnn = fncK_.SaglikNetYSClient("", "KULLANICI_ADI_1", "SIFRE_1");
+            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse skrsServis = saglikNetServis.SaglikNetYSClient("", "KULLANICI_ADI_1", "SIFRE_1");
 
             try
             {
                 RenlaNo.SKRSSistemler.kodDegerleriResponse kds
-                    = fncSZnn.SistemKodlariSayfaGetir(skrskodu,t,true,1,true,"1");
+                    = skrsServis.SistemKodlariSayfaGetir(skrskodu,t,true,1,true,"1");
 
-                foreach (RenlaNo.SKRSSistemler.kodDegeriKolonu[] sstmrKodlari in kds.kodDegerleri)
+                foreach (RenlaNo.SKRSSistemler.kodDegeriKolonu[] kodDegeriKolonlari in kds.kodDegerleri)
                 {
                     string values = "";
                     string col = "";
                      
 
-                    foreach (RenlaNo.SKRSSistemler.kodDegeriKolonu ssstmKdg in sstmrKodlari)
+                    foreach (RenlaNo.SKRSSistemler.kodDegeriKolonu kolon in kodDegeriKolonlari)
                     {
 
-                        String kolonAdi = ssstmKdg.kolonAdi.Replace("'","");
+                        String kolonAdi = kolon.kolonAdi.Replace("'","");
                         String crt = "if not EXISTS(SELECT c.name,o.name FROM syscolumns c JOIN sysobjects o ON o.id = c.id WHERE o.name = '" 
                             + tablo  + "' AND c.name = '" + kolonAdi + "') ALTER TABLE "+ tablo + " ADD " + kolonAdi + " VARCHAR(MAX) select @@rowcount";
 
@@ -156,9 +154,9 @@ namespace RenlaNo
                         String kolonValue = "";
                         // Value RElated DATA KOLONU
 
-                        if (ssstmKdg.kolonIcerigi.Value != null)
+                        if (kolon.kolonIcerigi.Value != null)
                         {
-                           kolonValue = ssstmKdg.kolonIcerigi.Value.ToString().Replace("'", "");
+                           kolonValue = kolon.kolonIcerigi.Value.ToString().Replace("'", "");
                         } else
                         {
                             kolonValue = "";
@@ -192,7 +190,7 @@ namespace RenlaNo
                 }
 
                 sonuc = 1;
-                fncK_.Dispose();
+                saglikNetServis.Dispose();
             }
             catch (Exception ex)
             {
@@ -201,7 +199,7 @@ namespace RenlaNo
                 System.IO.Directory.CreateDirectory("C:\\DorvinixV3");
                 System.IO.File.WriteAllText("C:\\DorvinixV3\\Cvp.txt", (ex.InnerException ?? ex).ToString());
                 
-                fncK_.Dispose();
+                saglikNetServis.Dispose();
             }
 
             sqlR.dispose();
@@ -263,11 +261,11 @@ namespace RenlaNo
 
         public static RenlaNo.SKRSSistemler.kodDegerleriResponse SistemKodlariGetir(String kod, DateTime t)
         {            
-            RenlaNo.SYSSaglikNetServis fncK_ = new RenlaNo.SYSSaglikNetServis("Evet");
+            RenlaNo.SYSSaglikNetServis saglikNetServis = new RenlaNo.SYSSaglikNetServis("Evet");
 
-            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse fncSZnn = fncK_.SaglikNetYSClient("", "KULLANICI_ADI_1", "SIFRE_1");
+            RenlaNo.SKRSSistemler.WSSKRSSistemlerServiceWse skrsServis = saglikNetServis.SaglikNetYSClient("", "KULLANICI_ADI_1", "SIFRE_1");
 
-            return fncSZnn.SistemKodlariSayfaGetir(kod, t, true, 1, true, "");
+            return skrsServis.SistemKodlariSayfaGetir(kod, t, true, 1, true, "");
           
         }
     }
