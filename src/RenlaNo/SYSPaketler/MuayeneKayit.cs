@@ -156,12 +156,11 @@ namespace RenlaNo.SYSPaketler
                 receteList.Clear();
                 raporList.Clear();
                 muayeneList.Clear();
-                SQLISLEM NE = new SQLISLEM();
+                SQLISLEM sqlIslem = new SQLISLEM();
                 // Single quotes in the tracking number are doubled, so the value stays inside one
                 // SQL string literal.
                 string SQL = "EXEC sp_SaglikNetOnlineMuayene  '" + SYSTakipNo.Replace("'", "''") + "'";
-                DataSet DS = new DataSet();
-                DS = NE.QuerySelectDS(SQL);
+                DataSet DS = sqlIslem.QuerySelectDS(SQL);
                 // The procedure must return at least one row in its first result set, even on
                 // error. When the first column holds "Hata", that row is an error marker rather
                 // than clinic data.
@@ -233,7 +232,7 @@ namespace RenlaNo.SYSPaketler
                         }
                         this.receteList.Add(RECETE);
                     }
-                    NE.dispose();
+                    sqlIslem.dispose();
                     return this.PaketOlustur(SYSTakipNo);
                 }
             }

@@ -331,10 +331,10 @@ namespace RenlaNo.SYSPaketler
 			xmlDoc.Close();
 			xmlDoc.Flush();
 			result = sw.ToString();
-			XmlDocument russia = new XmlDocument();
+			XmlDocument doc = new XmlDocument();
 			// Reparsing throws XmlException if the written text is not well formed, before
 			// anything is saved.
-			russia.LoadXml(result);
+			doc.LoadXml(result);
 			XmlSerializer xmlser = new XmlSerializer(typeof(XmlDocument));
 			// The file is overwritten on each call, so only the most recent notification stays on
 			// disk; the directory is created when it is missing.
@@ -342,7 +342,7 @@ namespace RenlaNo.SYSPaketler
 			StreamWriter streamser = new StreamWriter(@"c:\DorvinixV3\SysOnlineBulasiciHastalikBildirimKayit.xml");
 			// The document goes through XmlSerializer rather than being written as the raw string,
 			// so the saved file's declaration and encoding can differ from the returned text.
-			xmlser.Serialize(streamser, russia);
+			xmlser.Serialize(streamser, doc);
 			streamser.Close();
 			return result;
 		}
